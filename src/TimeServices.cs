@@ -5,8 +5,8 @@ namespace DataViewerPipelineCommon
 {
     public static class TimeServices
     {
-        private static readonly Microsoft.Win32.RegistryKey ConfigKey;
-        private static readonly Microsoft.Win32.RegistryKey LowConfigKey;
+        private static readonly RegistryKey ConfigKey;
+        private static readonly RegistryKey LowConfigKey;
 
         /// <summary>
         /// Opens the user's settings key, falling back to the AppDataLow copy when the main key
@@ -17,16 +17,16 @@ namespace DataViewerPipelineCommon
         {
             try
             {
-                ConfigKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\TORLANOR Ltd\\ThermaData Studio");
+                ConfigKey = Registry.CurrentUser.CreateSubKey("Software\\TORLANOR Ltd\\ThermaData Studio");
             }
             catch
             {
                 ConfigKey = null;
             }
-            LowConfigKey = Microsoft.Win32.Registry.CurrentUser.CreateSubKey("Software\\AppDataLow\\Software\\TORLANOR Ltd\\ThermaData Studio");
+            LowConfigKey = Registry.CurrentUser.CreateSubKey("Software\\AppDataLow\\Software\\TORLANOR Ltd\\ThermaData Studio");
         }
 
-        public static string FormatDateTime(System.DateTime value)
+        public static string FormatDateTime(DateTime value)
         {
             // Any stored value other than USTime, including Unknown or an unrecognised integer,
             // gives day-first order.
